@@ -5,6 +5,7 @@ public class BackWave : MonoBehaviour
 {
     public float speed;
     public GameObject followCam;
+    public bool waveIsActive = true;
 
 	public virtual void Start () {}
 
