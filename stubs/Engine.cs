@@ -36,7 +36,7 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static string persistentDataPath = Path.Combine(Path.GetTempPath(), "surf-game-save");
+        public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "surf-game");
         public static int loadedLevel => Host.loadedLevel;
         public static void LoadLevel(int index) => Host.pendingLevel = index;
         public static void LoadLevel(string name) => Host.pendingLevel = Host.SceneIndex(name);

@@ -70,7 +70,7 @@ namespace UnityEngine
         {
             var parts = path.Trim('/').Split('/');
             foreach (var g in Host.objects.ToList())
-                if (g.name == parts[0] && g.activeInHierarchy && (parts.Length == 1 || g.transform.parent == null))
+                if (g.name == parts[0] && g.activeInHierarchy && (!path.StartsWith("/") || g.transform.parent == null))
                 {
                     var t = parts.Length == 1 ? g.transform : g.transform.FindChild(string.Join("/", parts.Skip(1)));
                     if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;

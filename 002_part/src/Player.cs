@@ -250,9 +250,9 @@ public class Player : MonoBehaviour
         }
         else
         {
-            // After death the rider sinks by zSpeed per frame without deltaTime, so the sink rate
-            // depends on frame rate.
-            this.transform.Translate(Vector3.down * this.zSpeed);
+            // After death the rider model sinks by zSpeed per frame without deltaTime, so the sink
+            // rate depends on frame rate.
+            this.transform.FindChild("PlayerAvatar").Translate(Vector3.down * this.zSpeed);
         }
         // Distance is z / 10, so z = 1234 shows as 123m.
         this.dist = this.transform.position.z / 10;
@@ -265,6 +265,7 @@ public class Player : MonoBehaviour
     public virtual IEnumerator hitWave()
     {
         this.alive = false;
+        this.resurected = false;
         backWave.waveIsActive = false;
         backWave.speed = 0;
         uiManager.showResurectBtn();
@@ -278,10 +279,12 @@ public class Player : MonoBehaviour
                 yield return new WaitForSeconds(1.5f);
 
             }
-            // This is checked again because the player may buy the continue during the wait above.
-            if (!this.resurected)
+            // This is checked again because the player may buy or skip the continue during the wait
+            // above; a skip has shown game over already.
+            if (!this.resurected && !this.skippedContinue)
             {
                 this.uiManager.gameOver();
+                this.uiManager.hideResurectBtn();
             }
         }
 
