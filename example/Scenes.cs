@@ -52,7 +52,7 @@ public static class Scenes
         loader.sceneName = "main";
         Kept<PlayerData>("PlayerData");
         Kept<Localizer>("Localizer");
-        Obj("SocialManager").AddComponent<DontDestroyOnLoad>();
+        Kept<SocialManager>("SocialManager");
         Kept<AudioSource>("BgMusic");
     }
 
@@ -78,6 +78,7 @@ public static class Scenes
         var cam = Obj("FollowCam", null, 0, 30, 25);
         cam.AddComponent<Camera>();
         cam.AddComponent<RecordTrigger>();
+        cam.AddComponent<ScreenRecorder>();
 
         var soundManager = Obj("SoundManager").AddComponent<SoundManager>();
         soundManager.gameObject.AddComponent<AudioSource>();
@@ -172,6 +173,7 @@ public static class Scenes
         ui.GameOver = GameOverPrefab();
         ui.SnapShot = SnapShotPrefab();
         ui.Ad = Host.Prefab(() => Obj("Ad"));
+        ui.Ad.AddComponent<AdManager>();
     }
 
     // One stretch of track: layout 0 is empty, the others hold coins and obstacles.
@@ -285,7 +287,7 @@ public static class Scenes
     {
         var root = Obj("SnapShot");
         root.AddComponent<SnapShotManager>();
-        Obj("SnapShotCamera", root);
+        Obj("SnapShotCamera", root).AddComponent<SnapShotCamera>();
         Label("SnapScoreTx", root);
         Obj("SnapshotPlayer", root).AddComponent<SnapshotPlayer>();
         return root;

@@ -32,6 +32,15 @@ public abstract class GameTest : IDisposable
     // Launches and starts a run.
     protected static void StartRun() { Launch(); Do("tap Player onStartBtnPressed"); }
 
+    // Ends a run: caught by the wave, continue skipped.
+    protected static void GameOver()
+    {
+        StartRun();
+        Do("wait 2");
+        Catch();
+        Do("tap Player onSkipContinueBtn");
+    }
+
     // Puts the wave on the rider, as a rider who turns too far meets it.
     protected static void Catch()
     {

@@ -13,6 +13,8 @@ public class RunTests : GameTest
         Assert.Null(GameObject.Find("TransitionDolphin"));
         Assert.Equal(1, Count("PlayerData"));
         Assert.Equal(1, Count("BgMusic"));
+        Do("wait 1");
+        Assert.Contains("recording started", Debug.history);
     }
 
     [Fact]

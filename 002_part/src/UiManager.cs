@@ -272,6 +272,8 @@ public class UiManager : MonoBehaviour {
 	}
 	
 	public virtual void onAdComplete() {
+		overlay.BroadcastMessage("remove");
+		showGameOver();
 	}
 	
 	public virtual void showAd() {
