@@ -104,6 +104,7 @@ public static class Scenes
         Obj("coin", resurectBtn).AddComponent<Image>();
         Label("warningTx", resurectBtn, "not_enough_coins");
         Label("skipTx", resurectBtn, "skip");
+        resurectBtn.SetActive(false);
         var countdown = Label("Countdown", resurectBtn);
         countdown.gameObject.AddComponent<CountdownTx>().start = 3;
         var vrGameOver = Label("VrGameOver", canvas, "vr_restart").gameObject;

@@ -78,6 +78,10 @@ public class RunTests : GameTest
         Do("wait 3.6");
         Assert.Equal(1, Count("GameOver"));
         Assert.Null(GameObject.Find("ResurectBtn"));
+        Assert.Null(GameObject.Find("VrGameOver"));
+        var rider = Rider;
+        Do("tap Player onInput");
+        Assert.Same(rider, Rider);
     }
 
     [Fact]

@@ -285,6 +285,8 @@ public class Player : MonoBehaviour
             {
                 this.uiManager.gameOver();
                 this.uiManager.hideResurectBtn();
+                this.dead = true;
+                if (this.vrMode) this.uiManager.showVrRestartMsg();
             }
         }
 
