@@ -51,7 +51,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void CharacterSelectOpensAtTheSavedOneDrawsLockedOnesBlackAndChoosingPutsItOnTheRider()
+    public void CharacterSelectOpensAtTheSavedOneDrawsLockedOnesBlackAndChoosingAnOwnedOnePutsItOnTheRider()
     {
         Launch();
         Data.availableAvatars.Add(3);
@@ -66,21 +66,28 @@ public class MenuTests : GameTest
         Assert.Equal(0, ES2.Load<int>("avatarId"));
         Assert.Equal(0, Find<PlayerAvatar>("PlayerAvatar").avatarId);
         Assert.Equal(1, Find<Transform>("PlayerAvatar").childCount);
+        Do("tap UiManager onTapCharacterSelectBtn", "tap Carousel Swipe 1", "tap CharacterCarousel onTapSelectCharacter");
+        Assert.Equal(0, ES2.Load<int>("avatarId"));
+        Assert.Equal(0, Find<PlayerAvatar>("PlayerAvatar").avatarId);
         Do("tap UiManager onTapCharacterSelectBtn", "tap Carousel Swipe 2", "tap CharacterCarousel onTapSelectBack");
         Assert.Equal(0, Data.avatarId);
         Assert.NotNull(GameObject.Find("charactersBtn"));
     }
 
     [Fact]
-    public void BoardSelectChoosesAndSavesTheBoardAndPutsItUnderTheRider()
+    public void BoardSelectChoosesAndSavesAnOwnedBoardAndPutsItUnderTheRiderButNotALockedOne()
     {
         Launch();
+        Data.availableBoards.Add(2);
         Do("tap UiManager onTapBoardSelectBtn");
         Assert.Equal(0, Find<Sidema.CarouselPro.Carousel>("Carousel").selectedSlotIndex);
         Do("tap Carousel Swipe 2", "tap BoardCarousel onTapSelectBoard");
         Assert.Equal(2, ES2.Load<int>("boardId"));
         Assert.Equal(2, Find<Board>("PlayerBoard").boardId);
         Assert.Equal(1, Find<Transform>("PlayerBoard").childCount);
+        Do("tap UiManager onTapBoardSelectBtn", "tap Carousel Swipe 1", "tap BoardCarousel onTapSelectBoard");
+        Assert.Equal(2, ES2.Load<int>("boardId"));
+        Assert.Equal(2, Find<Board>("PlayerBoard").boardId);
         Do("tap UiManager onTapBoardSelectBtn", "tap Carousel Swipe 1", "tap BoardCarousel onTapBack");
         Assert.Equal(2, Data.boardId);
     }

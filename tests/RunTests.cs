@@ -105,7 +105,7 @@ public class RunTests : GameTest
     }
 
     [Fact]
-    public void ContinueWithTooFewCoinsShowsTheWarning()
+    public void ContinueWithTooFewCoinsShowsTheWarningUntilTheButtonIsShownAgain()
     {
         StartRun();
         Data.coins = 3;
@@ -114,6 +114,11 @@ public class RunTests : GameTest
         Assert.Equal(3, Data.coins);
         Assert.NotNull(GameObject.Find("ResurectBtn/warningTx"));
         Assert.Null(GameObject.Find("ResurectBtn/tx"));
+        Do("wait 2");
+        Assert.Null(GameObject.Find("ResurectBtn/warningTx"));
+        Assert.NotNull(GameObject.Find("ResurectBtn/tx"));
+        Assert.NotNull(GameObject.Find("ResurectBtn/coinsTx"));
+        Assert.NotNull(GameObject.Find("ResurectBtn/coin"));
     }
 
     [Fact]

@@ -79,8 +79,10 @@ public class BoardCarouselManager : MonoBehaviour
     }
     public virtual void selectCurrentBoard () {
         
-        // Saves whatever slot is showing, whether or not it is in availableBoards.
+        // Saves the slot that is showing, unless it is a locked board missing from availableBoards.
         var id = carousel.selectedSlotIndex;
+        
+        if (playerData.availableBoards.IndexOf(id) == -1) return;
         
         playerData.boardId = id;
         

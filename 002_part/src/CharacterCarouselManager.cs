@@ -92,8 +92,10 @@ public class CharacterCarouselManager : MonoBehaviour
     }
     public virtual void selectCurrentCharacter () {
         
-        // Stores the visible slot even if it is one of the locked ones.
+        // Stores the visible slot unless it is one of the locked ones.
         var id = carousel.selectedSlotIndex;
+        
+        if (playerData.availableAvatars.IndexOf(id) == -1) return;
         
         playerData.avatarId = id;
     

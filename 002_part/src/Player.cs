@@ -294,6 +294,9 @@ public class Player : MonoBehaviour
 
     public virtual void attemptResurect()
     {
+        // resurect sets the flag at once but hides the button only 0.5 s later, so a second tap
+        // in between pays nothing.
+        if (this.resurected) return;
         if (this.playerData.coins >= this.RESURECT_COST)
         {
             // The cost is taken and saved before the resurrection starts, so leaving mid-animation
@@ -389,19 +392,13 @@ public class Player : MonoBehaviour
         this.startBtn.transform.position = btnPos;
         float posX = this.startBtn.transform.position.x;
         float midX = Screen.width / 2;
-        float pDist = Mathf.Abs(midX - posX);
         float bandX = midX * (float)0.75;
-        // xDist is 1 at 75% of the half-width; for example, on a 1000 px screen the button at 875
-        // px gives 180 degrees.
-        float xDist = pDist / bandX;
         float angleTarget = default(float);
         float xPos = default(float);
         if (!(posX >= midX))
         {
             xPos = midX - bandX;
             angleTarget = -180;
-            // This clamp changes only posX after xDist is computed, so it does not limit the
-            // angle.
             posX = Mathf.Max(posX, xPos);
         }
         else
@@ -410,6 +407,10 @@ public class Player : MonoBehaviour
             angleTarget = 180;
             posX = Mathf.Min(posX, xPos);
         }
+        float pDist = Mathf.Abs(midX - posX);
+        // xDist is 1 at 75% of the half-width and the clamp above keeps it there beyond; for
+        // example, on a 1000 px screen the button at 875 px or more gives 180 degrees.
+        float xDist = pDist / bandX;
         float finAng = angleTarget * xDist;
         Vector3 temp = this.transform.eulerAngles;
         temp.y = finAng;

@@ -292,11 +292,14 @@ public class UiManager : MonoBehaviour {
 	
 	/// <summary>
 	/// The countdown starts when the button appears, and any warning from a previous try is
-	/// cleared.
+	/// cleared and the price shown again.
 	/// </summary>
 	public virtual void showResurectBtn() {
 		resurectBtn.SetActive(true);
 		countdown.SendMessage("countdown");
+		resurectBtn.transform.FindChild("tx").gameObject.SetActive(true);
+		resurectBtn.transform.FindChild("coinsTx").gameObject.SetActive(true);
+		resurectBtn.transform.FindChild("coin").gameObject.SetActive(true);
 		resurectBtn.transform.FindChild("warningTx").gameObject.SetActive(false);
 	}
 	
