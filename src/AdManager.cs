@@ -16,8 +16,8 @@ public class AdManager : MonoBehaviour
     }
 
     public virtual void findComponents () {
-        playerData = (PlayerData)GameObject.Find("PlayerData").GetComponent(typeof(PlayerData));
-        uiManager = (UiManager)GameObject.Find("UiManager").GetComponent(typeof(UiManager));
+        playerData = GameObject.Find("PlayerData").GetComponent<PlayerData>();
+        uiManager = GameObject.Find("UiManager").GetComponent<UiManager>();
     }
 
     public virtual void Start () {
@@ -32,7 +32,7 @@ public class AdManager : MonoBehaviour
 
     public virtual void onAdResult (ShowResult result) {
         if (result == ShowResult.Finished) {
-            playerData.coins += ((GameOverManager)uiManager.GameOver.GetComponent(typeof(GameOverManager))).adReward;
+            playerData.coins += uiManager.GameOver.GetComponent<GameOverManager>().adReward;
             playerData.saveAll();
         }
         uiManager.onAdComplete();

@@ -13,7 +13,7 @@ public class Board : MonoBehaviour
         findComponents();
 	}
     public virtual void findComponents () {
-        playerData = (PlayerData)GameObject.Find("PlayerData").GetComponent(typeof(PlayerData));
+        playerData = GameObject.Find("PlayerData").GetComponent<PlayerData>();
     }
 	public virtual void Start () 
     {
@@ -40,7 +40,7 @@ public class Board : MonoBehaviour
                             
                 // A pickup-layer object without a PickUp component makes this return null and
                 // collect throw.
-                PickUp script = (PickUp)collision.gameObject.GetComponent(typeof(PickUp));
+                PickUp script = collision.gameObject.GetComponent<PickUp>();
                 script.collect();
                         
             }

@@ -18,9 +18,9 @@ public class BoardCarouselManager : MonoBehaviour
 
     public virtual void findComponents () 
     {
-        uiManager = (UiManager)GameObject.Find("UiManager").GetComponent(typeof(UiManager));
+        uiManager = GameObject.Find("UiManager").GetComponent<UiManager>();
 
-        playerData = (PlayerData)GameObject.Find("PlayerData").GetComponent(typeof(PlayerData));
+        playerData = GameObject.Find("PlayerData").GetComponent<PlayerData>();
     }
 	public virtual void Start () 
     {
@@ -54,13 +54,13 @@ public class BoardCarouselManager : MonoBehaviour
             if(found == -1){
             
                 // Each slot object must have a grandchild at index 0,0 carrying the MeshRenderer.
-                meshRenderer = (MeshRenderer)slotObject.transform.GetChild(0).GetChild(0).gameObject.GetComponent(typeof(MeshRenderer));
+                meshRenderer = slotObject.transform.GetChild(0).GetChild(0).gameObject.GetComponent<MeshRenderer>();
                 
                 meshRenderer.material.color = Color.black;
             
             }else{
             
-                meshRenderer = (MeshRenderer)slotObject.transform.GetChild(0).GetChild(0).gameObject.GetComponent(typeof(MeshRenderer));
+                meshRenderer = slotObject.transform.GetChild(0).GetChild(0).gameObject.GetComponent<MeshRenderer>();
             
             }
         

@@ -10,7 +10,7 @@ public class BoardSlot : MonoBehaviour
         findComponents();
     }
     public virtual void findComponents () {
-        playerData = (PlayerData)GameObject.Find("PlayerData").GetComponent(typeof(PlayerData));
+        playerData = GameObject.Find("PlayerData").GetComponent<PlayerData>();
     }
 	public virtual void Start () {
         

@@ -32,9 +32,9 @@ public class Buddy : MonoBehaviour
 	}
     public virtual void findComponents () 
     {
-        player = (Player)GameObject.Find("Player").GetComponent(typeof(Player));
+        player = GameObject.Find("Player").GetComponent<Player>();
 
-        soundManager = (SoundManager)GameObject.Find("SoundManager").GetComponent(typeof(SoundManager));
+        soundManager = GameObject.Find("SoundManager").GetComponent<SoundManager>();
     }
 	public virtual void Start () {}
 	public virtual void Update () {}
@@ -57,7 +57,7 @@ public class Buddy : MonoBehaviour
     public virtual IEnumerator blast()
     {
         iTween.MoveTo(gameObject, iTween.Hash("position", transform.position + new Vector3(0,0,200), "time", 1.5f));
-        TrailRenderer rend = (TrailRenderer)GetComponent(typeof(TrailRenderer));
+        TrailRenderer rend = GetComponent<TrailRenderer>();
         rend.startWidth = 50;
         rend.endWidth = 50;
         rend.time = 1;

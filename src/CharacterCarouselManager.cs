@@ -21,8 +21,8 @@ public class CharacterCarouselManager : MonoBehaviour
         findComponents();
     }
     public virtual void findComponents () {
-        uiManager = (UiManager)GameObject.Find("UiManager").GetComponent(typeof(UiManager));
-        playerData = (PlayerData)GameObject.Find("PlayerData").GetComponent(typeof(PlayerData));
+        uiManager = GameObject.Find("UiManager").GetComponent<UiManager>();
+        playerData = GameObject.Find("PlayerData").GetComponent<PlayerData>();
     }
 	public virtual void Start () 
     {
@@ -68,13 +68,13 @@ public class CharacterCarouselManager : MonoBehaviour
             
             if(found == -1){
             
-                meshRenderer = (MeshRenderer)slotObject.transform.GetChild(0).GetChild(0).gameObject.GetComponent(typeof(MeshRenderer));
+                meshRenderer = slotObject.transform.GetChild(0).GetChild(0).gameObject.GetComponent<MeshRenderer>();
                 
                 meshRenderer.material.color = Color.black;
             
             }else{
             
-                meshRenderer = (MeshRenderer)slotObject.transform.GetChild(0).GetChild(0).gameObject.GetComponent(typeof(MeshRenderer));
+                meshRenderer = slotObject.transform.GetChild(0).GetChild(0).gameObject.GetComponent<MeshRenderer>();
             
             }
         

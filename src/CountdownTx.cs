@@ -12,7 +12,7 @@ public class CountdownTx : MonoBehaviour
     }
     public virtual void findComponents () 
     {
-        tx = (UnityEngine.UI.Text)GetComponent(typeof(UnityEngine.UI.Text));
+        tx = GetComponent<UnityEngine.UI.Text>();
     }
 	public virtual void Start () {}
 	public virtual void Update () {}

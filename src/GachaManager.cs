@@ -43,9 +43,9 @@ public class GachaManager : MonoBehaviour {
 	}
 
 	public virtual void findComponents () {
-		playerData = (PlayerData)GameObject.Find("PlayerData").GetComponent(typeof(PlayerData));
-		uiManager = (UiManager)GameObject.Find("UiManager").GetComponent(typeof(UiManager));
-		soundManager = (SoundManager)GameObject.Find("SoundManager").GetComponent(typeof(SoundManager));
+		playerData = GameObject.Find("PlayerData").GetComponent<PlayerData>();
+		uiManager = GameObject.Find("UiManager").GetComponent<UiManager>();
+		soundManager = GameObject.Find("SoundManager").GetComponent<SoundManager>();
 	}
 
 	// Use this for initialization
@@ -115,7 +115,7 @@ public class GachaManager : MonoBehaviour {
 
 		if (type == 9) {
 			// COINS
-			prize = Instantiate(CoinPrize) as GameObject;
+			prize = Instantiate(CoinPrize);
 			prize.transform.parent = prizeHolder.transform;
 			prize.transform.localPosition = new Vector3(0, -0.3f, 0);
 			int zRot = 0;
@@ -136,7 +136,7 @@ public class GachaManager : MonoBehaviour {
 			boardName = gachaListBoards[ranIndex];
 			Go = Resources.Load("boards/" + boardName) as GameObject;
 
-			prize = Instantiate(Go) as GameObject;
+			prize = Instantiate(Go);
 			prize.transform.parent = prizeHolder.transform;
 			prize.transform.localPosition = new Vector3(0, 0, 0);
 			prize.transform.rotation = Quaternion.identity;
@@ -164,7 +164,7 @@ public class GachaManager : MonoBehaviour {
 			avatarName = gachaListAvatars[ranIndex];
 			Go = Resources.Load("avatars/" + avatarName) as GameObject;
 
-			prize = Instantiate(Go) as GameObject;
+			prize = Instantiate(Go);
 			prize.transform.parent = prizeHolder.transform;
 			prize.transform.localPosition = new Vector3(0, 0, 0);
 			prize.transform.rotation = Quaternion.identity;

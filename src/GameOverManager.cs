@@ -27,10 +27,10 @@ public class GameOverManager : MonoBehaviour {
 	}
 
 	public virtual void findComponents () {
-		playerData = (PlayerData)GameObject.Find("PlayerData").GetComponent(typeof(PlayerData));
-		uiManager = (UiManager)GameObject.Find("UiManager").GetComponent(typeof(UiManager));
+		playerData = GameObject.Find("PlayerData").GetComponent<PlayerData>();
+		uiManager = GameObject.Find("UiManager").GetComponent<UiManager>();
 
-		player = (Player)GameObject.Find("Player").GetComponent(typeof(Player));
+		player = GameObject.Find("Player").GetComponent<Player>();
 
 		socialManagerGo = GameObject.Find("SocialManager");
 		scoreSubmitMarker = GameObject.Find("ScoreSubmitAlert");

@@ -70,7 +70,7 @@ public class LevelManager : MonoBehaviour {
 	public virtual void addNewSegment (GameObject segmentToUpdate) {
 		float segmentId = lastSegmentId;
 		GameObject go = segmentToUpdate;
-			((MasterSegment)go.GetComponent(typeof(MasterSegment))).chooseRandomSegment(forceEmpty);
+			go.GetComponent<MasterSegment>().chooseRandomSegment(forceEmpty);
 		int xPos = 0;
 		Vector3 currX = go.transform.position;
 		currX.x = xPos;
@@ -98,7 +98,7 @@ public class LevelManager : MonoBehaviour {
 			GameObject go = segmentStack[i];
 			float pos = go.transform.position.z;
 			if (pos < checkDist) {
-				((MasterSegment)go.GetComponent(typeof(MasterSegment))).chooseRandomSegment(true);
+				go.GetComponent<MasterSegment>().chooseRandomSegment(true);
 			}
 		}
 	}

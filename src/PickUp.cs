@@ -23,7 +23,7 @@ public class PickUp : MonoBehaviour {
 
 	public virtual void findComponents () {
 		rend = GetComponent<Renderer>();
-		soundManager = (SoundManager)GameObject.Find("SoundManager").GetComponent(typeof(SoundManager));
+		soundManager = GameObject.Find("SoundManager").GetComponent<SoundManager>();
 	}
 
 	public virtual void setComponents () {

@@ -88,10 +88,10 @@ public class Player : MonoBehaviour
     {
         // Each lookup needs a scene object with exactly this name; a missing one throws here, not
         // later.
-        soundManager = (SoundManager)(GameObject.Find("SoundManager")).GetComponent(typeof(SoundManager));
-        uiManager = (UiManager)GameObject.Find("UiManager").GetComponent(typeof(UiManager));
-        playerData = (PlayerData)GameObject.Find("PlayerData").GetComponent(typeof(PlayerData));
-        levelManager = (LevelManager)GameObject.Find("LevelManager").GetComponent(typeof(LevelManager));
+        soundManager = GameObject.Find("SoundManager").GetComponent<SoundManager>();
+        uiManager = GameObject.Find("UiManager").GetComponent<UiManager>();
+        playerData = GameObject.Find("PlayerData").GetComponent<PlayerData>();
+        levelManager = GameObject.Find("LevelManager").GetComponent<LevelManager>();
     }
 
     public virtual void setComponents()
@@ -178,10 +178,10 @@ public class Player : MonoBehaviour
         }
         // The button shrinks to 0.1 while held and returns to 0.12 on release, so the two scales
         // must stay paired.
-        this.startBtn.transform.localScale = new Vector3((float)0.1, (float)0.1, (float)0.1);
+        this.startBtn.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);
     }
 
-    public virtual void onStartBtnReleased() => this.startBtn.transform.localScale = new Vector3((float)0.12, (float)0.12, (float)0.12);
+    public virtual void onStartBtnReleased() => this.startBtn.transform.localScale = new Vector3(0.12f, 0.12f, 0.12f);
 
     public virtual void updateUi()
     {
@@ -202,12 +202,12 @@ public class Player : MonoBehaviour
             this.rippleTime += Time.deltaTime;
             // One ripple is placed every 0.2 seconds, taken round-robin from the pool; for
             // example, a 5-item pool reuses each ripple after 1 second.
-            if (!(this.rippleTime <= (float)0.2))
+            if (!(this.rippleTime <= 0.2f))
             {
                 this.rippleTime = 0;
                 GameObject ripGo = this.rippleStack[this.rippleMarker];
                 ripGo.transform.position = this.transform.position;
-                ((Ripple)ripGo.GetComponent(typeof(Ripple))).reset();
+                ripGo.GetComponent<Ripple>().reset();
                 this.rippleMarker += 1;
                 // The modulo wraps the index; an empty rippleStack would fail on the index above.
                 this.rippleMarker = this.rippleMarker % this.rippleStack.Length;
@@ -330,7 +330,7 @@ public class Player : MonoBehaviour
         wavePos.z = bz;
         this.backWave.transform.position = wavePos;
         this.backWave.speed = 0;
-        yield return new WaitForSeconds((float)0.5);
+        yield return new WaitForSeconds(0.5f);
         this.uiManager.hideResurectBtn();
         this.hasBuddy = false;
         float x = this.transform.position.x;
@@ -340,18 +340,18 @@ public class Player : MonoBehaviour
         this.buddy.transform.LookAt(this.transform);
 
         this.buddy.SendMessage("activate");
-        yield return new WaitForSeconds((float)1.2);
+        yield return new WaitForSeconds(1.2f);
 
         this.alive = true;
-        ((DragBtn)this.startBtn.GetComponent(typeof(DragBtn))).reset();
+        this.startBtn.GetComponent<DragBtn>().reset();
         this.uiManager.showControls();
         // Speed is set to 60 on continue, whatever zSpeed was before.
         this.zSpeed = 60;
         this.backWave.speed = 50;
         // The avatar offsets are cleared so the rider model returns to its normal position after
         // the death sink.
-        this.transform.FindChild("PlayerAvatar").localPosition = new Vector3((float)0, (float)0, (float)0);
-        this.transform.FindChild("PlayerAvatar/AvatarModel").GetChild(0).localPosition = new Vector3((float)0, (float)0, (float)0);
+        this.transform.FindChild("PlayerAvatar").localPosition = new Vector3(0, 0, 0);
+        this.transform.FindChild("PlayerAvatar/AvatarModel").GetChild(0).localPosition = new Vector3(0, 0, 0);
         this.buddy.SendMessage("blast");
         this.levelManager.clearPath();
     }
@@ -372,7 +372,7 @@ public class Player : MonoBehaviour
             if (touch.phase == TouchPhase.Moved)
             {
                 float deltaX = touch.deltaPosition.x * (Time.deltaTime * 40);
-                this.transform.Rotate((float)0, (float)deltaX, (float)0);
+                this.transform.Rotate(0, deltaX, 0);
                 float swipeSpeed = touch.deltaPosition.magnitude / Time.deltaTime;
                 this.speedTx.text = deltaX.ToString();
             }
@@ -388,13 +388,13 @@ public class Player : MonoBehaviour
     {
         // set pos to drag btn x
         Vector3 btnPos = this.startBtn.transform.position;
-        btnPos.x = this.startBtn.transform.position.x + (Input.mousePosition.x - this.startBtn.transform.position.x) * (float)0.2;
+        btnPos.x = this.startBtn.transform.position.x + (Input.mousePosition.x - this.startBtn.transform.position.x) * 0.2f;
         this.startBtn.transform.position = btnPos;
         float posX = this.startBtn.transform.position.x;
         float midX = Screen.width / 2;
-        float bandX = midX * (float)0.75;
-        float angleTarget = default(float);
-        float xPos = default(float);
+        float bandX = midX * 0.75f;
+        float angleTarget;
+        float xPos;
         if (!(posX >= midX))
         {
             xPos = midX - bandX;

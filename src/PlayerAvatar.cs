@@ -13,7 +13,7 @@ public class PlayerAvatar : MonoBehaviour
 
     public virtual void Awake() => this.findComponents();
 
-    public virtual void findComponents() => this.playerData = (PlayerData)GameObject.Find("PlayerData").GetComponent(typeof(PlayerData));
+    public virtual void findComponents() => this.playerData = GameObject.Find("PlayerData").GetComponent<PlayerData>();
 
     public virtual void Start() => this.addAvatar();
 
@@ -29,9 +29,9 @@ public class PlayerAvatar : MonoBehaviour
         this.avatarModel.transform.parent = this.transform;
         // Player finds this model by the path "PlayerAvatar/AvatarModel", so the name must stay.
         this.avatarModel.name = "AvatarModel";
-        this.avatarModel.transform.eulerAngles = new Vector3((float)0, (float)0, (float)0);
-        this.avatarModel.transform.localPosition = new Vector3((float)-7, (float)0, (float)0);
-        this.avatarModel.transform.localScale = new Vector3((float)1, (float)1, (float)1);
+        this.avatarModel.transform.eulerAngles = new Vector3(0, 0, 0);
+        this.avatarModel.transform.localPosition = new Vector3(-7, 0, 0);
+        this.avatarModel.transform.localScale = new Vector3(1, 1, 1);
         if (this.vrMode)
         {
             this.avatarModel.SetActive(false);

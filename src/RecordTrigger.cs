@@ -19,7 +19,7 @@ public class RecordTrigger : MonoBehaviour
     /// </summary>
     public virtual IEnumerator setTrigger()
     {
-        yield return new WaitForSeconds((float)1);
+        yield return new WaitForSeconds(1);
         this.gameObject.SendMessage("StartRecord");
     }
 

@@ -32,17 +32,17 @@ public class Ripple : MonoBehaviour
     {
         // It grows 10% and fades 10% per frame, not per second, and stops below 0.1 alpha after
         // about 22 frames.
-        if (!(this.rend.material.color.a <= (float)0.1))
+        if (!(this.rend.material.color.a <= 0.1f))
         {
-            float x = this.transform.localScale.x * (float)1.1;
+            float x = this.transform.localScale.x * 1.1f;
             Vector3 scale = this.transform.localScale;
             scale.x = x;
             this.transform.localScale = scale;
-            float x2 = this.transform.localScale.z * (float)1.1;
+            float x2 = this.transform.localScale.z * 1.1f;
             scale = this.transform.localScale;
             scale.z = x2;
             this.transform.localScale = scale;
-            float a = this.rend.material.color.a * (float)0.9;
+            float a = this.rend.material.color.a * 0.9f;
             var color = this.rend.material.color;
             color.a = (float)a;
             this.rend.material.color = color;

@@ -20,9 +20,9 @@ public class SettingsManager : MonoBehaviour
 
     public virtual void findComponents()
     {
-        playerData = (PlayerData)GameObject.Find("PlayerData").GetComponent(typeof(PlayerData));
-        uiManager = (UiManager)GameObject.Find("UiManager").GetComponent(typeof(UiManager));
-        player = (Player)GameObject.Find("Player").GetComponent(typeof(Player));
+        playerData = GameObject.Find("PlayerData").GetComponent<PlayerData>();
+        uiManager = GameObject.Find("UiManager").GetComponent<UiManager>();
+        player = GameObject.Find("Player").GetComponent<Player>();
         socialManagerGo = GameObject.Find("SocialManager");
     }
 

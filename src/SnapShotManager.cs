@@ -23,10 +23,10 @@ public class SnapShotManager : MonoBehaviour
     public virtual void findComponents()
     {
         snapShot = GameObject.Find("SnapShotCamera");
-        playerData = (PlayerData)GameObject.Find("PlayerData").GetComponent(typeof(PlayerData));
-        player = (Player)GameObject.Find("Player").GetComponent(typeof(Player));
-        scoreTx = (Text)GameObject.Find("SnapScoreTx").GetComponent(typeof(Text));
-        uiManager = (UiManager)GameObject.Find("UiManager").GetComponent(typeof(UiManager));
+        playerData = GameObject.Find("PlayerData").GetComponent<PlayerData>();
+        player = GameObject.Find("Player").GetComponent<Player>();
+        scoreTx = GameObject.Find("SnapScoreTx").GetComponent<Text>();
+        uiManager = GameObject.Find("UiManager").GetComponent<UiManager>();
     }
 
     public virtual void Start()
@@ -44,7 +44,7 @@ public class SnapShotManager : MonoBehaviour
             // Distance is made an integer, for example 123.7 becomes 123.
             int pi = UnityScript.Lang.UnityBuiltins.parseInt(player.dist);
             string mStr = pi.ToString();
-            string resultStr = ((Localizer)GameObject.Find("Localizer").GetComponent(typeof(Localizer))).getText("end_result");
+            string resultStr = GameObject.Find("Localizer").GetComponent<Localizer>().getText("end_result");
             // The localized end_result text must contain an 'X' to split on; without one, mxStr[1]
             // is out of range.
             string[] mxStr = resultStr.Split(new char[] { 'X' });
@@ -56,12 +56,12 @@ public class SnapShotManager : MonoBehaviour
     public virtual IEnumerator setTrigger()
     {
         // wait for logo to show
-        yield return new WaitForSeconds((float)0.5);
+        yield return new WaitForSeconds(0.5f);
         // This uses player without the null check in setText, so a missing Player fails here.
         string pStr = UnityScript.Lang.UnityBuiltins.parseInt(player.dist).ToString();
         // The half-second wait before this gives the logo time to show in the snapshot.
         snapShot.SendMessage("doSnapShot", pStr);
-        yield return new WaitForSeconds((float)1);
+        yield return new WaitForSeconds(1);
         this.uiManager.removeSnapShot();
     }
 

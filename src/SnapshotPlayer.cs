@@ -19,7 +19,7 @@ public class SnapshotPlayer : MonoBehaviour {
 	/// Needs a scene object named "PlayerData"; without it Awake throws and nothing is built.
 	/// </summary>
 	public virtual void findComponents() {
-		playerData = (PlayerData)GameObject.Find("PlayerData").GetComponent(typeof(PlayerData));
+		playerData = GameObject.Find("PlayerData").GetComponent<PlayerData>();
 	}
 	
 	public virtual void Start() {
@@ -47,7 +47,7 @@ public class SnapshotPlayer : MonoBehaviour {
 		// keep their own layer.
 		cAvatarModel.layer = LayerMask.NameToLayer("Snapshot");
 		foreach (Transform child in cAvatarModel.transform) {
-			((Transform)child).gameObject.layer = LayerMask.NameToLayer("Snapshot");
+			child.gameObject.layer = LayerMask.NameToLayer("Snapshot");
 		}
 	}
 	
@@ -61,7 +61,7 @@ public class SnapshotPlayer : MonoBehaviour {
 		cBoardModel.transform.eulerAngles = new Vector3(0, 0, 0);
 		cBoardModel.layer = LayerMask.NameToLayer("Snapshot");
 		foreach (Transform child in cBoardModel.transform) {
-			((Transform)child).gameObject.layer = LayerMask.NameToLayer("Snapshot");
+			child.gameObject.layer = LayerMask.NameToLayer("Snapshot");
 		}
 	}
 	

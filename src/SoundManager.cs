@@ -34,7 +34,7 @@ public class SoundManager : MonoBehaviour {
 	public virtual void findComponents() {
 		soundBtn = GameObject.Find("SoundBtn");
 		musicBtn = GameObject.Find("MusicBtn");
-		audioSource = (AudioSource)GetComponent(typeof(AudioSource));
+		audioSource = GetComponent<AudioSource>();
 	}
 	
 	/// <summary>
@@ -44,10 +44,10 @@ public class SoundManager : MonoBehaviour {
 	public virtual void setComponents() {
 		if (ES2.Exists("sfxOn")) sfxOn = ES2.Load<Boolean>("sfxOn");
 		if (ES2.Exists("musicOn")) musicOn = ES2.Load<Boolean>("musicOn");
-		((StateBtn)soundBtn.GetComponent(typeof(StateBtn))).isOn = sfxOn;
-		((StateBtn)musicBtn.GetComponent(typeof(StateBtn))).isOn = musicOn;
-		((StateBtn)soundBtn.GetComponent(typeof(StateBtn))).updateImage();
-		((StateBtn)musicBtn.GetComponent(typeof(StateBtn))).updateImage();
+		soundBtn.GetComponent<StateBtn>().isOn = sfxOn;
+		musicBtn.GetComponent<StateBtn>().isOn = musicOn;
+		soundBtn.GetComponent<StateBtn>().updateImage();
+		musicBtn.GetComponent<StateBtn>().updateImage();
 	}
 	
 	/// <summary>
@@ -74,10 +74,10 @@ public class SoundManager : MonoBehaviour {
 		if (musicOn) {
 			music = GameObject.Find("BgMusic");
 			// Music stays at 0.8 rather than full volume; a missing "BgMusic" object is skipped.
-			if (music) ((AudioSource)music.GetComponent(typeof(AudioSource))).volume = 0.8f;
+			if (music) music.GetComponent<AudioSource>().volume = 0.8f;
 		} else {
 			music = GameObject.Find("BgMusic");
-			if (music) ((AudioSource)music.GetComponent(typeof(AudioSource))).volume = 0.0f;
+			if (music) music.GetComponent<AudioSource>().volume = 0.0f;
 		}
 		ES2.Save<Boolean>(sfxOn, "sfxOn");
 		ES2.Save<Boolean>(musicOn, "musicOn");

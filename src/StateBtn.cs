@@ -30,8 +30,8 @@ using UnityEngine.UI;
 	/// Needs an Image component on this GameObject.
 	/// </summary>
 	public virtual void  updateImage (){
-		if(isOn)((Image)GetComponent(typeof(Image))).sprite = onSprite;
-		else ((Image)GetComponent(typeof(Image))).sprite = offSprite;
+		if(isOn)GetComponent<Image>().sprite = onSprite;
+		else GetComponent<Image>().sprite = offSprite;
 	}
 	
 	/// <summary>

@@ -56,7 +56,7 @@ public class UiManager : MonoBehaviour {
 	}
 	
 	public virtual void findComponents() {
-		soundManager = (SoundManager)GameObject.Find("SoundManager").GetComponent(typeof(SoundManager));
+		soundManager = GameObject.Find("SoundManager").GetComponent<SoundManager>();
 		soundBtn = GameObject.Find("SoundBtn");
 		musicBtn = GameObject.Find("MusicBtn");
 	}
@@ -65,7 +65,7 @@ public class UiManager : MonoBehaviour {
 	/// Only one of the resurrect button and the VR restart message is hidden, depending on vrMode.
 	/// </summary>
 	public virtual void setComponents() {
-		((Text)score.GetComponent(typeof(Text))).text = string.Empty;
+		score.GetComponent<Text>().text = string.Empty;
 		if (!vrMode) hideResurectBtn(); else hideVrRestartMsg();
 	}
 	
@@ -82,14 +82,14 @@ public class UiManager : MonoBehaviour {
 	/// sound switch in step.
 	/// </summary>
 	public virtual void onTapSoundBtn() {
-		((StateBtn)soundBtn.GetComponent(typeof(StateBtn))).doSwitch();
-		soundManager.sfxOn = ((StateBtn)soundBtn.GetComponent(typeof(StateBtn))).isOn;
+		soundBtn.GetComponent<StateBtn>().doSwitch();
+		soundManager.sfxOn = soundBtn.GetComponent<StateBtn>().isOn;
 		soundManager.refresh();
 	}
 	
 	public virtual void onTapMusicBtn() {
-		((StateBtn)musicBtn.GetComponent(typeof(StateBtn))).doSwitch();
-		soundManager.musicOn = ((StateBtn)musicBtn.GetComponent(typeof(StateBtn))).isOn;
+		musicBtn.GetComponent<StateBtn>().doSwitch();
+		soundManager.musicOn = musicBtn.GetComponent<StateBtn>().isOn;
 		soundManager.refresh();
 	}
 	
@@ -149,7 +149,7 @@ public class UiManager : MonoBehaviour {
 		overlay.BroadcastMessage("remove");
 		player.show();
 		showControls();
-		PlayerAvatar playerAvi = (PlayerAvatar)GameObject.Find("PlayerAvatar").GetComponent(typeof(PlayerAvatar));
+		PlayerAvatar playerAvi = GameObject.Find("PlayerAvatar").GetComponent<PlayerAvatar>();
 		playerAvi.refresh();
 		showMainMenu();
 	}
@@ -174,7 +174,7 @@ public class UiManager : MonoBehaviour {
 		overlay.BroadcastMessage("remove");
 		player.show();
 		showControls();
-		Board playerBoard = (Board)GameObject.Find("PlayerBoard").GetComponent(typeof(Board));
+		Board playerBoard = GameObject.Find("PlayerBoard").GetComponent<Board>();
 		playerBoard.refresh();
 		showMainMenu();
 	}

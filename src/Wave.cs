@@ -11,15 +11,15 @@ public class Wave : MonoBehaviour
 
     public Wave()
     {
-        this.scale = (float)10;
-        this.speed = (float)1;
-        this.noiseStrength = (float)4;
-        this.noiseWalk = (float)0.001;
+        this.scale = 10;
+        this.speed = 1;
+        this.noiseStrength = 4;
+        this.noiseWalk = 0.001f;
     }
 
     public virtual void Update()
     {
-        Mesh mesh = ((MeshFilter)this.GetComponent(typeof(MeshFilter))).mesh;
+        Mesh mesh = this.GetComponent<MeshFilter>().mesh;
         if (this.baseHeight == null)
         {
             // The first vertex set is cached so offsets are always added to the original heights
@@ -31,7 +31,7 @@ public class Wave : MonoBehaviour
         {
             Vector3 vertex = this.baseHeight[i];
             vertex.y += Mathf.Sin(Time.time * this.speed + this.baseHeight[i].x + this.baseHeight[i].y + this.baseHeight[i].z) * this.scale;
-            vertex.y += Mathf.PerlinNoise(this.baseHeight[i].x + this.noiseWalk, this.baseHeight[i].y + Mathf.Sin(Time.time * (float)0.1)) * this.noiseStrength;
+            vertex.y += Mathf.PerlinNoise(this.baseHeight[i].x + this.noiseWalk, this.baseHeight[i].y + Mathf.Sin(Time.time * 0.1f)) * this.noiseStrength;
             vertices[i] = vertex;
         }
         mesh.vertices = vertices;

@@ -21,7 +21,7 @@ public class dynamicText : MonoBehaviour {
 	
 	void findComponents () {
 
-		localizer = GameObject.Find("Localizer").GetComponent(typeof(Localizer)) as Localizer;
+		localizer = GameObject.Find("Localizer").GetComponent<Localizer>();
 
 	}
 	void setComponents () {
@@ -31,7 +31,7 @@ public class dynamicText : MonoBehaviour {
 	}
 	void setText () {
 
-		UnityEngine.UI.Text thisText = GetComponent(typeof(UnityEngine.UI.Text)) as UnityEngine.UI.Text;
+		UnityEngine.UI.Text thisText = GetComponent<UnityEngine.UI.Text>();
 		thisText.text = localizer.getText (textId);
 
 	}
