@@ -22,9 +22,7 @@ public class AvatarSlot : MonoBehaviour
 
         // The slot index doubles as the avatar id, so slots must be ordered to match the ids in
         // PlayerData.
-        var id = slotId;
-
-        var name = playerData.getAvatarName(id);
+        var name = playerData.getAvatarName(slotId);
 
         // The prefab must sit under a Resources/avatars folder with exactly this name, or Load
         // returns null and Instantiate fails.

@@ -17,15 +17,13 @@ public class BoardSlot : MonoBehaviour
         setComponents();
     }
     public virtual void setComponents () {
-        addAvatarToSlot();
+        addBoardToSlot();
     }
-    public virtual void addAvatarToSlot () 
+    public virtual void addBoardToSlot () 
     {
         // The slot index is used directly as the board id, so slot order must match PlayerData's
         // board ids.
-        var id = slotId;
-
-        var name = playerData.getBoardName(id);
+        var name = playerData.getBoardName(slotId);
 
         GameObject pref = (GameObject)Resources.Load("boards/"+name);
 

@@ -108,7 +108,7 @@ public class GachaManager : MonoBehaviour {
 
 		GameObject prize = null;
 		int ranIndex;
-		GameObject Go = null;
+		GameObject prefab = null;
 		string avatarName = null;
 		string boardName = null;
 		string prizeName = null;
@@ -118,10 +118,9 @@ public class GachaManager : MonoBehaviour {
 			prize = Instantiate(CoinPrize);
 			prize.transform.parent = prizeHolder.transform;
 			prize.transform.localPosition = new Vector3(0, -0.3f, 0);
-			int zRot = 0;
-			Vector3 c = prize.transform.eulerAngles;
-			c.z = zRot;
-			prize.transform.eulerAngles = c;
+			Vector3 transRot = prize.transform.eulerAngles;
+			transRot.z = 0;
+			prize.transform.eulerAngles = transRot;
 			yield return new WaitForSeconds(1);
 			iTween.MoveBy(prizeHolder, iTween.Hash("y", .7f, "time", 1f));
 			prizeName = "120 COINS";
@@ -134,15 +133,14 @@ public class GachaManager : MonoBehaviour {
 			// BOARD
 			ranIndex = Random.Range(0, gachaListBoards.Length);
 			boardName = gachaListBoards[ranIndex];
-			Go = Resources.Load("boards/" + boardName) as GameObject;
+			prefab = Resources.Load("boards/" + boardName) as GameObject;
 
-			prize = Instantiate(Go);
+			prize = Instantiate(prefab);
 			prize.transform.parent = prizeHolder.transform;
 			prize.transform.localPosition = new Vector3(0, 0, 0);
 			prize.transform.rotation = Quaternion.identity;
-			int xRot = -90;
 			Vector3 transRot = prize.transform.eulerAngles;
-			transRot.x = xRot;
+			transRot.x = -90;
 			prize.transform.eulerAngles = transRot;
 			prize.transform.localScale = new Vector3(.03f, .03f, .03f);
 
@@ -162,16 +160,15 @@ public class GachaManager : MonoBehaviour {
 			// AVATAR
 			ranIndex = Random.Range(0, gachaListAvatars.Length);
 			avatarName = gachaListAvatars[ranIndex];
-			Go = Resources.Load("avatars/" + avatarName) as GameObject;
+			prefab = Resources.Load("avatars/" + avatarName) as GameObject;
 
-			prize = Instantiate(Go);
+			prize = Instantiate(prefab);
 			prize.transform.parent = prizeHolder.transform;
 			prize.transform.localPosition = new Vector3(0, 0, 0);
 			prize.transform.rotation = Quaternion.identity;
-			int yRot = 180;
-			Vector3 transRotz = prize.transform.eulerAngles;
-			transRotz.y = yRot;
-			prize.transform.eulerAngles = transRotz;
+			Vector3 transRot = prize.transform.eulerAngles;
+			transRot.y = 180;
+			prize.transform.eulerAngles = transRot;
 			prize.transform.localScale = new Vector3(.05f, .05f, .05f);
 
 				int avatarIdToAdd = System.Array.IndexOf(playerData.avatarNames, avatarName);

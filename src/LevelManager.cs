@@ -68,26 +68,22 @@ public class LevelManager : MonoBehaviour {
 	}
 
 	public virtual void addNewSegment (GameObject segmentToUpdate) {
-		float segmentId = lastSegmentId;
 		GameObject go = segmentToUpdate;
 			go.GetComponent<MasterSegment>().chooseRandomSegment(forceEmpty);
-		int xPos = 0;
 		Vector3 currX = go.transform.position;
-		currX.x = xPos;
+		currX.x = 0;
 		go.transform.position = currX;
-		int yPos = 0;
 		Vector3 curr = go.transform.position;
-		curr.y = yPos;
+		curr.y = 0;
 		go.transform.position = curr;
 		// Each placed segment sits 50 units after the last one; e.g. the 21st placement (id 20)
 		// goes to z = 1000.
-		float zPos = segmentId * 50;
 		Vector3 currZ = go.transform.position;
-		currZ.z = zPos;
+		currZ.z = lastSegmentId * 50;
 		go.transform.position = currZ;
 		segmentMarker ++;
 		segmentMarker %= segmentStack.Length;
-		lastSegmentId = (int)(segmentId + 1);
+		lastSegmentId++;
 	}
 
 	public virtual void clearPath () {

@@ -34,13 +34,13 @@ public class MovingObstacle : MonoBehaviour {
 			// Past endPos the obstacle wraps to a fixed x (-350 moving right, 400 moving left);
 			// startPos and resetPos are not used for this.
 			if (transform.position.x > endPos && speed > 0) {
-				Vector3 go = transform.position;
-				go.x = -350;
-				transform.position = go;
+				Vector3 pos = transform.position;
+				pos.x = -350;
+				transform.position = pos;
 			} else if (transform.position.x < endPos && speed < 0) {
-				Vector3 go = transform.position;
-				go.x = 400;
-				transform.position = go;
+				Vector3 pos = transform.position;
+				pos.x = 400;
+				transform.position = pos;
 			}
 		}
 	}

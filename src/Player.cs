@@ -233,18 +233,15 @@ public class Player : MonoBehaviour
             {
                 this.updateControls();
             }
-            float z = this.zSpeed * Time.deltaTime;
-            this.transform.Translate(Vector3.forward * z);
+            this.transform.Translate(Vector3.forward * this.zSpeed * Time.deltaTime);
             // cam relation
-            float cx = this.transform.position.x;
             Vector3 camPos = this.followCam.transform.position;
-            camPos.x = cx;
+            camPos.x = this.transform.position.x;
             this.followCam.transform.position = camPos;
             // The camera copies the rider's x and stays 25 units ahead on z; its y is left
             // unchanged.
-            float cz = this.transform.position.z + 25;
             camPos = this.followCam.transform.position;
-            camPos.z = cz;
+            camPos.z = this.transform.position.z + 25;
             this.followCam.transform.position = camPos;
 
         }
@@ -325,17 +322,15 @@ public class Player : MonoBehaviour
         soundManager.playDolphin();
         // The wave is pushed 60 units behind the rider and held still until the rider is moving
         // again.
-        float bz = this.transform.position.z - 60;
         Vector3 wavePos = this.backWave.transform.position;
-        wavePos.z = bz;
+        wavePos.z = this.transform.position.z - 60;
         this.backWave.transform.position = wavePos;
         this.backWave.speed = 0;
         yield return new WaitForSeconds(0.5f);
         this.uiManager.hideResurectBtn();
         this.hasBuddy = false;
-        float x = this.transform.position.x;
         Vector3 buddyPos = this.buddy.transform.position;
-        buddyPos.x = x;
+        buddyPos.x = this.transform.position.x;
         this.buddy.transform.position = buddyPos;
         this.buddy.transform.LookAt(this.transform);
 
@@ -373,7 +368,6 @@ public class Player : MonoBehaviour
             {
                 float deltaX = touch.deltaPosition.x * (Time.deltaTime * 40);
                 this.transform.Rotate(0, deltaX, 0);
-                float swipeSpeed = touch.deltaPosition.magnitude / Time.deltaTime;
                 this.speedTx.text = deltaX.ToString();
             }
         }
@@ -394,27 +388,27 @@ public class Player : MonoBehaviour
         float midX = Screen.width / 2;
         float bandX = midX * 0.75f;
         float angleTarget;
-        float xPos;
+        float limitX;
         if (!(posX >= midX))
         {
-            xPos = midX - bandX;
+            limitX = midX - bandX;
             angleTarget = -180;
-            posX = Mathf.Max(posX, xPos);
+            posX = Mathf.Max(posX, limitX);
         }
         else
         {
-            xPos = midX + bandX;
+            limitX = midX + bandX;
             angleTarget = 180;
-            posX = Mathf.Min(posX, xPos);
+            posX = Mathf.Min(posX, limitX);
         }
         float pDist = Mathf.Abs(midX - posX);
         // xDist is 1 at 75% of the half-width and the clamp above keeps it there beyond; for
         // example, on a 1000 px screen the button at 875 px or more gives 180 degrees.
         float xDist = pDist / bandX;
         float finAng = angleTarget * xDist;
-        Vector3 temp = this.transform.eulerAngles;
-        temp.y = finAng;
-        this.transform.eulerAngles = temp;
+        Vector3 angles = this.transform.eulerAngles;
+        angles.y = finAng;
+        this.transform.eulerAngles = angles;
 
     }
 

@@ -25,7 +25,6 @@ public class PlayerAvatar : MonoBehaviour
         // and Instantiate fails.
         GameObject avatarPref = (GameObject)Resources.Load("avatars/" + avatarName);
         this.avatarModel = Instantiate(avatarPref);
-        var avatarRot = this.avatarModel.transform.localRotation;
         this.avatarModel.transform.parent = this.transform;
         // Player finds this model by the path "PlayerAvatar/AvatarModel", so the name must stay.
         this.avatarModel.name = "AvatarModel";

@@ -14,17 +14,14 @@ public class Ripple : MonoBehaviour
     public virtual void reset()
     {
         // Reset sets scale x/z and alpha back to 1 so a reused ripple starts fresh.
-        int x = 1;
         Vector3 scale = this.transform.localScale;
-        scale.x = (float)x;
+        scale.x = 1;
         this.transform.localScale = scale;
-        int y = 1;
         scale = this.transform.localScale;
-        scale.z = (float)y;
+        scale.z = 1;
         this.transform.localScale = scale;
-        int a = 1;
         var color = this.rend.material.color;
-        color.a = (float)a;
+        color.a = 1;
         this.rend.material.color = color;
     }
 
@@ -34,17 +31,14 @@ public class Ripple : MonoBehaviour
         // about 22 frames.
         if (!(this.rend.material.color.a <= 0.1f))
         {
-            float x = this.transform.localScale.x * 1.1f;
             Vector3 scale = this.transform.localScale;
-            scale.x = x;
+            scale.x = this.transform.localScale.x * 1.1f;
             this.transform.localScale = scale;
-            float x2 = this.transform.localScale.z * 1.1f;
             scale = this.transform.localScale;
-            scale.z = x2;
+            scale.z = this.transform.localScale.z * 1.1f;
             this.transform.localScale = scale;
-            float a = this.rend.material.color.a * 0.9f;
             var color = this.rend.material.color;
-            color.a = (float)a;
+            color.a = this.rend.material.color.a * 0.9f;
             this.rend.material.color = color;
         }
     }

@@ -42,8 +42,8 @@ public class SnapShotManager : MonoBehaviour
         if (player)
         {
             // Distance is made an integer, for example 123.7 becomes 123.
-            int pi = UnityScript.Lang.UnityBuiltins.parseInt(player.dist);
-            string mStr = pi.ToString();
+            int dist = UnityScript.Lang.UnityBuiltins.parseInt(player.dist);
+            string mStr = dist.ToString();
             string resultStr = GameObject.Find("Localizer").GetComponent<Localizer>().getText("end_result");
             // The localized end_result text must contain an 'X' to split on; without one, mxStr[1]
             // is out of range.

@@ -70,17 +70,14 @@ public class SnapshotPlayer : MonoBehaviour {
 	/// roughly (20, 140, -20) degrees.
 	/// </summary>
 	public virtual void setPose() {
-		int tiltX = 20;
 		Vector3 angles = transform.eulerAngles;
-		angles.x = tiltX;
+		angles.x = 20;
 		transform.eulerAngles = angles;
-		int rotateY = 140;
 		angles = transform.eulerAngles;
-		angles.y = rotateY;
+		angles.y = 140;
 		transform.eulerAngles = angles;
-		int tiltY = -20;
 		angles = transform.eulerAngles;
-		angles.z = tiltY;
+		angles.z = -20;
 		transform.eulerAngles = angles;
 	}
 }
